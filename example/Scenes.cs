@@ -1,0 +1,51 @@
+// The scenes, laid out in code: only the objects that the scripts look up or that their public
+// fields are wired to. Missing art (sprites, clips, animator controllers) is a blank placeholder.
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+    public static void Register()
+    {
+        Host.Register("TitleScreen", TitleScreen);
+    }
+
+    /// <summary>Finds the object at the path, or makes it and its missing parents; then adds the components.</summary>
+    public static GameObject Make(string path, params Type[] components)
+    {
+        GameObject go = GameObject.Find(path);
+        if (go == null)
+        {
+            int slash = path.LastIndexOf('/');
+            go = new GameObject(path.Substring(slash + 1), Array.FindAll(components, t => t == typeof(RectTransform)));
+            if (slash > 0) go.transform.SetParent(Make(path.Substring(0, slash)).transform, false);
+        }
+        foreach (Type t in components) if (t != typeof(RectTransform)) go.AddComponent(t);
+        return go;
+    }
+
+    public static T Add<T>(string path) where T : Component => Make(path).AddComponent<T>();
+
+    static T Art<T>(string name) where T : UnityEngine.Object, new() => new T { name = name };
+
+    static void TitleScreen()
+    {
+        Add<Image>("/Canvas/PressStart");
+        foreach (string entry in new[] { "Menu_adventure", "Menu_homerun", "Menu_leaderboard", "Menu_proskater", "Menu_multiplayer",
+                     "Menu_options", "MenuMulti_multiplayerAdventure", "MenuMulti_multiplayerBattle" })
+            Add<Image>("/Canvas/" + entry).enabled = false;
+        Add<MenuNavigation>("/MenuNavigation");
+        Add<InputManager>("/InputManager");
+        Patch patch = Add<Patch>("/Patch");
+        patch.patchId = 1;
+        patch.VersionUpdate_background = Make("/Canvas/VersionUpdate_background");
+        patch.VersionUpdate_textBox = Make("/Canvas/VersionUpdate_textBox");
+        patch.VersionUpdate_text = Make("/Canvas/VersionUpdate_text");
+        Make("/Player/Character", typeof(Animator), typeof(PlayerMovementTitleScreen));
+        Add<AudioSource>("/SfxManager/pouet");
+        patch.VersionUpdate_background.SetActive(false);
+        patch.VersionUpdate_textBox.SetActive(false);
+        patch.VersionUpdate_text.SetActive(false);
+    }
+}

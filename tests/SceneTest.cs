@@ -1,0 +1,32 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts from a fresh data folder and log, with no server, and ends checking
+/// that the stand-in logged no error.</summary>
+public abstract class SceneTest : IDisposable
+{
+    protected SceneTest()
+    {
+        Scenes.Register();
+        string data = Path.Combine(Path.GetTempPath(), "game-tests-data");
+        if (Directory.Exists(data)) Directory.Delete(data, true);
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", data);
+        Environment.SetEnvironmentVariable("GAME_SERVER_BASE", "http://127.0.0.1:9");
+        Host.Log.Clear();
+        Host.Errors.Clear();
+        Host.QuitRequested = false;
+    }
+
+    public void Dispose() => Assert.Empty(Host.Errors);
+
+    protected static GameObject Find(string path) => GameObject.Find(path);
+
+    protected static T Get<T>(string path) => GameObject.Find(path).GetComponent<T>();
+
+    /// <summary>Sounds reported since the log was last cleared.</summary>
+    protected static int Sounds(string name) => Host.Log.FindAll(l => l == "sound " + name).Count;
+}
