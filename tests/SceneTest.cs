@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -21,7 +23,25 @@ public abstract class SceneTest : IDisposable
         Host.QuitRequested = false;
     }
 
-    public void Dispose() => Assert.Empty(Host.Errors);
+    WebServer server;
+
+    /// <summary>Starts the web server stand-in on a free loopback port and points the game at it.</summary>
+    protected WebServer Serve(int latestPatchId)
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        server = new WebServer(port, latestPatchId);
+        Environment.SetEnvironmentVariable("GAME_SERVER_BASE", "http://127.0.0.1:" + port);
+        return server;
+    }
+
+    public void Dispose()
+    {
+        server?.Dispose();
+        Assert.Empty(Host.Errors);
+    }
 
     protected static GameObject Find(string path) => GameObject.Find(path);
 

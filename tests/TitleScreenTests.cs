@@ -42,3 +42,33 @@ public class TitleScreenTests : SceneTest
         Assert.True(Host.QuitRequested);
     }
 }
+
+public class VersionCheckTests : SceneTest
+{
+    [Fact]
+    public void NewerPatchShowsTheUpdatePromptKeepsTheMenuLockedAndConfirmOpensTheAddress()
+    {
+        Serve(2);
+        Host.Load("TitleScreen");
+        Host.Step(200);
+        Assert.True(Find("/Canvas/VersionUpdate_background").activeSelf);
+        Assert.True(Find("/Canvas/VersionUpdate_textBox").activeSelf);
+        Assert.True(Find("/Canvas/VersionUpdate_text").activeSelf);
+        Assert.False(MenuNavigation.canMenu);
+        Assert.Contains("log new version 1 -> 2", Host.Log);
+
+        Host.Tap("return");
+        Assert.Contains("url https://updates.example/game_versions.php?getLatest&linux=1", Host.Log);
+        Assert.True(Host.QuitRequested);
+    }
+
+    [Fact]
+    public void SamePatchOpensTheMenuOnTheAnswer()
+    {
+        Serve(1);
+        Host.Load("TitleScreen");
+        Host.Step(2);
+        Assert.True(MenuNavigation.canMenu);
+        Assert.Contains("log up to date", Host.Log);
+    }
+}
