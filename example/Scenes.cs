@@ -9,6 +9,12 @@ public static partial class Scenes
     public static void Register()
     {
         Host.Register("TitleScreen", TitleScreen);
+        Host.Register("LevelSelect", LevelSelect);
+        for (int i = 1; i <= 4; i++)
+        {
+            int level = i;
+            Host.Register("Level" + level, () => Level(level));
+        }
     }
 
     /// <summary>Finds the object at the path, or makes it and its missing parents; then adds the components.</summary>
@@ -26,6 +32,8 @@ public static partial class Scenes
     }
 
     public static T Add<T>(string path) where T : Component => Make(path).AddComponent<T>();
+
+    static GameObject Find(string path) => GameObject.Find(path);
 
     static T Art<T>(string name) where T : UnityEngine.Object, new() => new T { name = name };
 
