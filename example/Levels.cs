@@ -74,12 +74,77 @@ public static partial class Scenes
     static void Level(int n)
     {
         LevelBase(n);
-        Hazard("/MapObject/Spike", -10, -0.5f);
+        Hazard("/MapObject/Spike", -10, -0.5f).AddComponent<CustomDamager>();
         Make("/MapObject/Enemy", typeof(BoxCollider2D)).tag = "Enemy";
         Find("/MapObject/Enemy").transform.position = new Vector3(-20, 0, 0);
         Soap("/MapObject/LifeSoap", -30, 1);
         Add<LevelComplete>("/LevelComplete").gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
         Find("/LevelComplete").transform.position = new Vector3(380, 0, 0);
+        if (n == 1) Movers();
+        if (n == 2) Jumpers();
+        if (n == 3) Shooters();
+        if (n == 4) CloudPuzzle();
+    }
+
+    /// <summary>Level 1: an enemy walking left and right, a platform going up and down that carries
+    /// what lands on it, a spiked wheel and a spiked ball.</summary>
+    static void Movers()
+    {
+        Make("/MapObject/Walker/Enemy", typeof(BoxCollider2D), typeof(MoveLeftRight)).tag = "Enemy";
+        Find("/MapObject/Walker/Enemy").transform.position = new Vector3(50, 0, 0);
+        GameObject platform = Make("/MapObject/Lift", typeof(BoxCollider2D), typeof(MoveUpDown), typeof(CollisionDetect));
+        (platform.tag, platform.transform.position) = ("Platform", new Vector3(60, 2, 0));
+        (platform.GetComponent<MoveUpDown>().distance, platform.GetComponent<MoveUpDown>().side) = (2, 0);
+        Hazard("/MapObject/SpikeWheel", 70, 1).AddComponent<Rotate360>();
+        Make("/MapObject/SpikeBall", typeof(SpikeBall)).transform.position = new Vector3(80, 3, 0);
+        Hazard("/MapObject/SpikeBall/Hitbox", 80, 3).AddComponent<Destroy>();
+    }
+
+    /// <summary>Level 2: a jumping spike and a ninja that throws stars.</summary>
+    static void Jumpers()
+    {
+        Hazard("/MapObject/SpikeJump", 90, 0).AddComponent<SpikeJump>().gameObject.AddComponent<Rigidbody2D>();
+        var ninja = Hazard("/MapObject/Ninja", 100, 0).AddComponent<Ninja>();
+        ninja.eyes = Make("/MapObject/Ninja/Eyes", typeof(SpriteRenderer));
+        ninja.eyes.SetActive(false);
+        Make("/NinjaStar/Star", typeof(AudioSource), typeof(SpriteRenderer));
+        Hazard("/NinjaStar/Hitbox", 0, 0).AddComponent<Destroy>();
+        ninja.prefab = Host.Prefab(Find("/NinjaStar"));
+    }
+
+    /// <summary>Level 3: a homing shot and a platform that sinks once touched.</summary>
+    static void Shooters()
+    {
+        Make("/MapObject/Ultramar", typeof(Ultramar), typeof(Rigidbody2D), typeof(SpriteRenderer)).transform.position = new Vector3(110, 8, 0);
+        Hazard("/MapObject/Ultramar/Hitbox", 110, 8).AddComponent<Destroy>();
+        var falling = Make("/MapObject/FallingPlatform", typeof(BoxCollider2D), typeof(FallingPlatform)).GetComponent<FallingPlatform>();
+        (falling.platform = falling.gameObject).tag = "Platform";
+        falling.transform.position = new Vector3(120, 2, 0);
+    }
+
+    /// <summary>Level 4: a dropping trap, then the cloud puzzle: two balls to roll under the first
+    /// door, a spike wall that rises behind the player, and a ball to drop in the water.</summary>
+    static void CloudPuzzle()
+    {
+        var thwomp = Make("/MapObject/ThwompDames", typeof(BoxCollider2D), typeof(Rigidbody2D), typeof(ThwompDames)).GetComponent<ThwompDames>();
+        thwomp.GetComponent<BoxCollider2D>().isTrigger = true;
+        thwomp.GetComponent<Rigidbody2D>().isKinematic = true;
+        thwomp.transform.position = new Vector3(130, 6, 0);
+        thwomp.groundCheck = Make("/MapObject/ThwompDames/GroundCheck").transform;
+        thwomp.groundCheck.localPosition = new Vector3(0, -1, 0);
+        (thwomp.checkRadius, thwomp.whatIsGround) = (0.3f, LayerMask.GetMask("Floor"));
+        Hazard("/MapObject/ThwompDames/Body", 130, 6);
+
+        var triggers = Add<Triggers>("/Triggers");
+        triggers.firstBall = Make("/CloudPlatformPuzzle/Ball1", typeof(Rigidbody2D), typeof(BoxCollider2D));
+        triggers.secondBall = Make("/CloudPlatformPuzzle/Ball2", typeof(Rigidbody2D), typeof(BoxCollider2D));
+        triggers.thirdBall = Make("/CloudPlatformPuzzle/Ball3", typeof(Rigidbody2D), typeof(BoxCollider2D));
+        triggers.firstBall.transform.position = new Vector3(150, 10, 0);
+        triggers.secondBall.transform.position = new Vector3(140, 10, 0);
+        triggers.thirdBall.transform.position = new Vector3(220, 40, 0);
+        Make("/Door1").transform.position = new Vector3(166, 3, 0);
+        Make("/Door2").transform.position = new Vector3(230, 3, 0);
+        Make("/Grid Movable/RaisingSpike").transform.position = new Vector3(185, 30, 0);
     }
 
     static GameObject Hazard(string path, float x, float y)
