@@ -22,31 +22,39 @@ public static partial class Scenes
     static readonly string[] SoundNames = { "pouet", "ouch", "jump_0", "jump_1", "jump_2", "dames", "spikeJump", "ultramar",
         "thwompDames", "heart_damaged", "boss_saw", "boss_beam", "boss_bzz" };
 
+    /// <summary>The Movement player at root/Character, with its camera and ground check.</summary>
+    static Movement Player(string root)
+    {
+        GameObject player = Make(root + "/Character", typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(Animator),
+            typeof(SpriteRenderer), typeof(AudioSource));
+        player.tag = "Player";
+        Camera camera = Add<Camera>(root + "/Character/Main Camera");
+        camera.gameObject.tag = "MainCamera";
+        camera.transform.localPosition = new Vector3(2, 2, -1);
+        Add<GroundCheck>(root + "/Character/GroundCheck").transform.localPosition = new Vector3(0, -0.5f, 0);
+        Add<BoxCollider2D>(root + "/Character/GroundCheck").isTrigger = true;
+        var movement = player.AddComponent<Movement>();
+        movement.groundCheck = Find(root + "/Character/GroundCheck").transform;
+        movement.checkRadius = 0.2f;
+        movement.whatIsGround = LayerMask.GetMask("Floor");
+        movement.whatIsDamage = LayerMask.GetMask("Damager");
+        Make("/Background");
+        return movement;
+    }
+
     /// <summary>What every level holds: the player and its camera, the UI, music, sounds and the
     /// level's setup. currentLevel 0 is the home-run contest.</summary>
     static GameObject LevelBase(int currentLevel, string playerRoot = "/Player")
     {
         Add<LevelSetup>("/LevelSetup").currentLevel = currentLevel;
-        GameObject player = Make(playerRoot + "/Character", typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(Animator),
-            typeof(SpriteRenderer), typeof(AudioSource));
-        player.tag = "Player";
-        Camera camera = Add<Camera>(playerRoot + "/Character/Main Camera");
-        camera.gameObject.tag = "MainCamera";
-        camera.transform.localPosition = new Vector3(2, 2, -1);
-        Add<GroundCheck>(playerRoot + "/Character/GroundCheck").transform.localPosition = new Vector3(0, -0.5f, 0);
-        Add<BoxCollider2D>(playerRoot + "/Character/GroundCheck").isTrigger = true;
+        Movement movement = Player(playerRoot);
+        GameObject player = movement.gameObject;
         Make(playerRoot + "/Character/HeadCheck").transform.localPosition = new Vector3(0, 0.5f, 0);
-        var movement = player.AddComponent<Movement>();
-        movement.groundCheck = Find(playerRoot + "/Character/GroundCheck").transform;
-        movement.checkRadius = 0.2f;
-        movement.whatIsGround = LayerMask.GetMask("Floor");
-        movement.whatIsDamage = LayerMask.GetMask("Damager");
         var damage = player.AddComponent<Damage>();
         damage.groundCheck = movement.groundCheck;
         damage.headCheck = Find(playerRoot + "/Character/HeadCheck").transform;
         damage.checkRadius = 0.2f;
         damage.whatIsDamage = movement.whatIsDamage;
-        Make("/Background");
         Make("/Floor", typeof(BoxCollider2D)).layer = LayerMask.NameToLayer("Floor");
         Find("/Floor").GetComponent<BoxCollider2D>().size = new Vector2(1000, 1);
         Find("/Floor").transform.position = new Vector3(0, -1, 0);
@@ -78,12 +86,13 @@ public static partial class Scenes
         Make("/MapObject/Enemy", typeof(BoxCollider2D)).tag = "Enemy";
         Find("/MapObject/Enemy").transform.position = new Vector3(-20, 0, 0);
         Soap("/MapObject/LifeSoap", -30, 1);
-        Add<LevelComplete>("/LevelComplete").gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
-        Find("/LevelComplete").transform.position = new Vector3(380, 0, 0);
         if (n == 1) Movers();
         if (n == 2) Jumpers();
         if (n == 3) Shooters();
         if (n == 4) CloudPuzzle();
+        if (n == 4) Boss();
+        Add<LevelComplete>("/LevelComplete").gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
+        Find("/LevelComplete").transform.position = new Vector3(380, 0, 0);
     }
 
     /// <summary>Level 1: an enemy walking left and right, a platform going up and down that carries
@@ -161,5 +170,51 @@ public static partial class Scenes
         soap.GetComponent<BoxCollider2D>().isTrigger = true;
         soap.transform.position = new Vector3(x, y, 0);
         return soap;
+    }
+
+    /// <summary>Level 4's arena: the boss (its saw, triple laser and bat wave), the launcher
+    /// trigger, the soaps it removes, the cave wall, three hearts, the HP bar and the flash image.</summary>
+    static void Boss()
+    {
+        Make("/MapObject/Boss").transform.position = new Vector3(317, 0, 0);
+        GameObject core = Make("/MapObject/Boss/Core", typeof(BoxCollider2D), typeof(Rigidbody2D));
+        core.GetComponent<Rigidbody2D>().isKinematic = true;
+        core.transform.position = new Vector3(334.22f, 8.17f, 0);
+        Make("/MapObject/Boss/Core/Saw", typeof(SpriteRenderer), typeof(BoxCollider2D)).tag = "Enemy";
+        Make("/MapObject/Boss/Core/TripleLaser", typeof(BoxCollider2D)).GetComponent<BoxCollider2D>().isTrigger = true;
+        var boss = core.AddComponent<Boss>();
+        boss.DAMAttack = Make("/MapObject/Boss/DAMAttack");
+        boss.DAMAttack.transform.position = new Vector3(500, 2, 0);
+        Make("/MapObject/Boss/DAMAttack/LittleDames (3)", typeof(BoxCollider2D), typeof(Boss_DAMAttack)).tag = "Enemy";
+        Add<AudioSource>("/MapObject/Boss/DAMAttack/LittleDames (10) SFX");
+        boss.crashRight = Make("/MapObject/Boss/CrashRight");
+        boss.crashLeft = Make("/MapObject/Boss/CrashLeft");
+        (boss.crashRight.transform.position, boss.crashLeft.transform.position) = (new Vector3(325, 3, 0), new Vector3(309, 3, 0));
+        Make("/MapObject/AntiCave", typeof(PolygonCollider2D), typeof(SpriteRenderer));
+        Find("/MapObject/AntiCave").GetComponent<PolygonCollider2D>().enabled = false;
+        Find("/MapObject/AntiCave").GetComponent<SpriteRenderer>().enabled = false;
+        for (int i = 1; i <= 4; i++) Soap($"/MapObject/LifeSoap ({i})", 300 + 3 * i, 2);
+        Add<BossLauncher>("/MapObject/BossLauncher").gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
+        Find("/MapObject/BossLauncher").transform.position = new Vector3(300, 4, 0);
+        for (int i = 1; i <= 3; i++)
+        {
+            GameObject heart = Make("/MapObject/Heart" + i, typeof(BoxCollider2D), typeof(BossHeart));
+            heart.GetComponent<BoxCollider2D>().isTrigger = true;
+            heart.transform.position = new Vector3(305 + 8 * i, 12, 0);
+        }
+        Add<Image>("/UI/DamageDisplayer/Image");
+        Make("/UI/BossHP/Image/Bar", typeof(RectTransform));
+    }
+
+    /// <summary>The closing credits: the hero walks on, jumps twice and the screen fades out.</summary>
+    static void Credit()
+    {
+        Player("/Player").transform.position = new Vector3(30, 0, 0);
+        Add<Credit>("/Credit");
+        Make("/UI");
+        Add<Image>("/DamageDisplayer/Image");
+        Add<Image>("/DamageDisplayer/thankYouForPlaying").enabled = false;
+        Add<AudioSource>("/SfxManager/jump_0");
+        Add<AudioSource>("/SfxManager/jump_1");
     }
 }

@@ -10,6 +10,7 @@ public static partial class Scenes
     {
         Host.Register("TitleScreen", TitleScreen);
         Host.Register("LevelSelect", LevelSelect);
+        Host.Register("Credit", Credit);
         for (int i = 1; i <= 4; i++)
         {
             int level = i;

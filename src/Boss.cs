@@ -364,7 +364,7 @@ public class Boss : MonoBehaviour
         if(choice == 4 || choice == 9) // attaque zeus (x3)
         {
             child.transform.rotation = new Quaternion(0f, 0f, 0f, 0f);
-            GameObject TripleLaser = GameObject.Find("/MapObject/Boss/Core/TripleLaser");
+            GameObject TripleLaser = transform.Find("TripleLaser").gameObject;
             TripleLaser.SetActive(true); ;
             float step = 26.0f * Time.deltaTime;
 
@@ -582,7 +582,6 @@ public class Boss : MonoBehaviour
 
     IEnumerator DAM_Attack()
     {
-        GameObject DAMAttack = GameObject.Find("/MapObject/Boss/DAMAttack");
         // The wave starts far to the left in the boss's local space and moves 0.3 units a tick
         // until its world x passes 424.
         DAMAttack.transform.localPosition = new Vector2(-56.80f, 2.274578f);

@@ -181,6 +181,8 @@ namespace UnityEngine
         public Transform parent { get => parentTransform; set => SetParent(value); }
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
+        /// <summary>The child of that name, active or not.</summary>
+        public Transform Find(string name) => children.FirstOrDefault(c => c.gameObject.name == name);
 
         public void SetParent(Transform p) => SetParent(p, true);
 
