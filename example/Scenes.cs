@@ -11,6 +11,7 @@ public static partial class Scenes
         Host.Register("TitleScreen", TitleScreen);
         Host.Register("LevelSelect", LevelSelect);
         Host.Register("Credit", Credit);
+        Host.Register("Leaderboard", Leaderboard);
         for (int i = 1; i <= 4; i++)
         {
             int level = i;
@@ -56,5 +57,16 @@ public static partial class Scenes
         patch.VersionUpdate_background.SetActive(false);
         patch.VersionUpdate_textBox.SetActive(false);
         patch.VersionUpdate_text.SetActive(false);
+    }
+
+    static void Leaderboard()
+    {
+        Add<Text>("/Leaderboard/board_name/Text");
+        Add<Text>("/Leaderboard/board_score/Text");
+        Add<Image>("/Leaderboard/board_position/StageTitle");
+        var board = Add<Leaderboard>("/LeaderboardManager");
+        (board.stageTitle1, board.stageTitle2, board.stageTitle3, board.stageTitle4) =
+            (Art<Sprite>("stage1"), Art<Sprite>("stage2"), Art<Sprite>("stage3"), Art<Sprite>("skate"));
+        Add<InputManager>("/InputManager");
     }
 }
