@@ -30,8 +30,9 @@ static class Program
                 case "mouse": Host.Mouse(float.Parse(words[1]), float.Parse(words[2])); break;
                 case "click": Host.Click(); Host.Step(); break;
                 case "touch":
-                    string[] paths = rest.Split(" /");
-                    Host.Touch(Find(paths[0]), Find("/" + paths[1].TrimStart('/')));
+                    string phase = words[^1] == "Stay" || words[^1] == "Exit" ? words[^1] : "Enter";
+                    string[] paths = (phase == "Enter" ? rest : rest.Substring(0, rest.Length - phase.Length).Trim()).Split(" /");
+                    Host.Touch(Find(paths[0]), Find("/" + paths[1]), phase);
                     break;
                 case "visible": Host.Visible(Find(rest), true); break;
                 case "invisible": Host.Visible(Find(rest), false); break;

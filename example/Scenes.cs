@@ -12,6 +12,8 @@ public static partial class Scenes
         Host.Register("LevelSelect", LevelSelect);
         Host.Register("Credit", Credit);
         Host.Register("Leaderboard", Leaderboard);
+        Host.Register("HomeRunLevelSelect", HomeRunLevelSelect);
+        foreach (string stage in new[] { "HomeRun", "HomeRun2", "HomeRun3" }) Host.Register(stage, HomeRun);
         for (int i = 1; i <= 4; i++)
         {
             int level = i;
