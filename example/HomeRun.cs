@@ -26,17 +26,24 @@ public static partial class Scenes
         manager.heroCrash = Make("/Player/Character/HeroCrash");
         manager.sign_sprite = Art<Sprite>("sign");
         manager.form = LeaderboardForm();
-        var score = Add<ScoreCalculator>("/ScoreCalculator");
-        score.player = player;
-        (score.number_0, score.number_1, score.number_2, score.number_3, score.number_4) = (Art<Sprite>("0"), Art<Sprite>("1"), Art<Sprite>("2"), Art<Sprite>("3"), Art<Sprite>("4"));
-        (score.number_5, score.number_6, score.number_7, score.number_8, score.number_9) = (Art<Sprite>("5"), Art<Sprite>("6"), Art<Sprite>("7"), Art<Sprite>("8"), Art<Sprite>("9"));
-        for (int i = 0; i <= 5; i++) Add<Image>("/UI/Distance/" + i);
+        Score(player, 6);
         Add<TextMeshPro>("/Signs/SignDemo/Text");
         Make("/Grid/Collider Until Launch", typeof(BoxCollider2D));
         Make("/MapObject/Dummy", typeof(BoxCollider2D)).tag = "Enemy";
         Find("/MapObject/Dummy").transform.position = new Vector3(5, 0, 0);
         Make("/MapObject/Flag", typeof(BoxCollider2D)).tag = "Enemy";
         Find("/MapObject/Flag").transform.position = new Vector3(8, 0, 0);
+    }
+
+    /// <summary>The distance or points, digit by digit.</summary>
+    static ScoreCalculator Score(GameObject player, int digits)
+    {
+        var score = Add<ScoreCalculator>("/ScoreCalculator");
+        score.player = player;
+        (score.number_0, score.number_1, score.number_2, score.number_3, score.number_4) = (Art<Sprite>("0"), Art<Sprite>("1"), Art<Sprite>("2"), Art<Sprite>("3"), Art<Sprite>("4"));
+        (score.number_5, score.number_6, score.number_7, score.number_8, score.number_9) = (Art<Sprite>("5"), Art<Sprite>("6"), Art<Sprite>("7"), Art<Sprite>("8"), Art<Sprite>("9"));
+        for (int i = 0; i < digits; i++) Add<Image>("/UI/Distance/" + i);
+        return score;
     }
 
     /// <summary>The nickname form that posts a score; it shows once the run is over.</summary>

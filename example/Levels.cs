@@ -22,7 +22,8 @@ public static partial class Scenes
     static readonly string[] SoundNames = { "pouet", "ouch", "jump_0", "jump_1", "jump_2", "dames", "spikeJump", "ultramar",
         "thwompDames", "heart_damaged", "boss_saw", "boss_beam", "boss_bzz" };
 
-    /// <summary>The Movement player at root/Character, with its camera and ground check.</summary>
+    /// <summary>The Movement player at root/Character, with its camera, its ground and head checks
+    /// for Damage, and the floor.</summary>
     static Movement Player(string root)
     {
         GameObject player = Make(root + "/Character", typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(Animator),
@@ -38,26 +39,36 @@ public static partial class Scenes
         movement.checkRadius = 0.2f;
         movement.whatIsGround = LayerMask.GetMask("Floor");
         movement.whatIsDamage = LayerMask.GetMask("Damager");
+        Make(root + "/Character/HeadCheck").transform.localPosition = new Vector3(0, 0.5f, 0);
+        var damage = player.AddComponent<Damage>();
+        damage.groundCheck = movement.groundCheck;
+        damage.headCheck = Find(root + "/Character/HeadCheck").transform;
+        damage.checkRadius = 0.2f;
+        damage.whatIsDamage = movement.whatIsDamage;
         Make("/Background");
+        Make("/Floor", typeof(BoxCollider2D)).layer = LayerMask.NameToLayer("Floor");
+        Find("/Floor").GetComponent<BoxCollider2D>().size = new Vector2(1000, 1);
+        Find("/Floor").transform.position = new Vector3(0, -1, 0);
         return movement;
+    }
+
+    /// <summary>The death menu (retry or title) and the sounds the scripts play.</summary>
+    static void RetryMenuAndSounds()
+    {
+        foreach (string item in new[] { "Retry", "Title", "Background" }) Add<Image>("/UI/Menu/" + item).enabled = false;
+        Add<LevelRetry>("/UI/Menu");
+        foreach (string sound in SoundNames) Add<AudioSource>("/SfxManager/" + sound);
+        Add<SoundEffect>("/SfxManager");
+        Add<InputManager>("/InputManager");
+        Make("/MapObject");
     }
 
     /// <summary>What every level holds: the player and its camera, the UI, music, sounds and the
     /// level's setup. currentLevel 0 is the home-run contest.</summary>
-    static GameObject LevelBase(int currentLevel, string playerRoot = "/Player")
+    static GameObject LevelBase(int currentLevel)
     {
         Add<LevelSetup>("/LevelSetup").currentLevel = currentLevel;
-        Movement movement = Player(playerRoot);
-        GameObject player = movement.gameObject;
-        Make(playerRoot + "/Character/HeadCheck").transform.localPosition = new Vector3(0, 0.5f, 0);
-        var damage = player.AddComponent<Damage>();
-        damage.groundCheck = movement.groundCheck;
-        damage.headCheck = Find(playerRoot + "/Character/HeadCheck").transform;
-        damage.checkRadius = 0.2f;
-        damage.whatIsDamage = movement.whatIsDamage;
-        Make("/Floor", typeof(BoxCollider2D)).layer = LayerMask.NameToLayer("Floor");
-        Find("/Floor").GetComponent<BoxCollider2D>().size = new Vector2(1000, 1);
-        Find("/Floor").transform.position = new Vector3(0, -1, 0);
+        GameObject player = Player("/Player").gameObject;
 
         Add<Image>("/UI/Health/Image");
         var health = Add<Health>("/UI/Health");
@@ -68,14 +79,9 @@ public static partial class Scenes
         (timer.number_0, timer.number_1, timer.number_2, timer.number_3, timer.number_4) = (Art<Sprite>("0"), Art<Sprite>("1"), Art<Sprite>("2"), Art<Sprite>("3"), Art<Sprite>("4"));
         (timer.number_5, timer.number_6, timer.number_7, timer.number_8, timer.number_9) = (Art<Sprite>("5"), Art<Sprite>("6"), Art<Sprite>("7"), Art<Sprite>("8"), Art<Sprite>("9"));
         Add<Image>("/UI/Level/LevelComplete").enabled = false;
-        foreach (string item in new[] { "Retry", "Title", "Background" }) Add<Image>("/UI/Menu/" + item).enabled = false;
-        Add<LevelRetry>("/UI/Menu");
         Add<AudioSource>("/Music/music_dead").clip = Art<AudioClip>("music_dead");
         Add<AudioSource>("/Music/music_boss").clip = Art<AudioClip>("music_boss");
-        foreach (string sound in SoundNames) Add<AudioSource>("/SfxManager/" + sound);
-        Add<SoundEffect>("/SfxManager");
-        Add<InputManager>("/InputManager");
-        Make("/MapObject");
+        RetryMenuAndSounds();
         return player;
     }
 

@@ -13,6 +13,7 @@ public static partial class Scenes
         Host.Register("Credit", Credit);
         Host.Register("Leaderboard", Leaderboard);
         Host.Register("HomeRunLevelSelect", HomeRunLevelSelect);
+        Host.Register("Skate", Skate);
         foreach (string stage in new[] { "HomeRun", "HomeRun2", "HomeRun3" }) Host.Register(stage, HomeRun);
         for (int i = 1; i <= 4; i++)
         {

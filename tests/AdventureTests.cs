@@ -11,7 +11,6 @@ public class MapTests : SceneTest
     {
         (Progress.Level1Completed, Progress.Level2Completed, Progress.Level3Completed, Progress.Level4Completed) = (l1, l2, l3, l4);
         Progress.LastLevelLaunched = lastLevel;
-        Progress.EnBedaineActivated = false;
     }
 
     [Fact]
@@ -65,9 +64,6 @@ public class LevelPlayTests : SceneTest
 
     static void StartLevel()
     {
-        MenuNavigation.customMode = false;
-        Progress.EnBedaineActivated = false;
-        BossLauncher.BossCheckpointReached = false;
         GroundCheck.isGrounded = true;
         Host.Load("Level1");
         Host.Step();
@@ -182,7 +178,6 @@ public class LevelCompletionTests : SceneTest
     public void FinishingALevelWalksOffSavesAndTheTitleReadsItBack()
     {
         (Progress.Level1Completed, Progress.Level2Completed, Progress.Level3Completed, Progress.Level4Completed) = (false, false, false, false);
-        MenuNavigation.customMode = false;
         Host.Load("Level3");
         Host.Step();
         GameObject player = Find("/Player/Character");

@@ -9,7 +9,7 @@ public class BossTests : SceneTest
 
     static void LaunchBoss()
     {
-        (MenuNavigation.customMode, BossLauncher.BossCheckpointReached, Progress.Level4Completed) = (false, false, false);
+        Progress.Level4Completed = false;
         Host.Load("Level4");
         Host.Step();
         Player.transform.position = new Vector3(290, 5, 0);

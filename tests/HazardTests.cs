@@ -6,8 +6,6 @@ public class HazardTests : SceneTest
 {
     static void StartLevel(int n)
     {
-        MenuNavigation.customMode = false;
-        BossLauncher.BossCheckpointReached = false;
         Host.Load("Level" + n);
         Host.Step();
     }
@@ -115,8 +113,6 @@ public class PlatformTests : SceneTest
 {
     static void StartLevel(int n)
     {
-        MenuNavigation.customMode = false;
-        BossLauncher.BossCheckpointReached = false;
         Host.Load("Level" + n);
         Host.Step();
     }

@@ -14,7 +14,6 @@ public class HomeRunTests : SceneTest
     /// <summary>Runs a stage: 20 steps right, 10 steps against the dummy, then the time runs out.</summary>
     static void RunUntilTheTimeIsOut(string stage)
     {
-        MenuNavigation.customMode = false;
         Host.Load(stage);
         Host.Press("right");
         Host.Step(20);

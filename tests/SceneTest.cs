@@ -7,8 +7,8 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each test starts from a fresh data folder and log, with no server, and ends checking
-/// that the stand-in logged no error.</summary>
+/// <summary>Each test starts from a fresh data folder and log, with no server and the title's
+/// modes, and ends checking that the stand-in logged no error.</summary>
 public abstract class SceneTest : IDisposable
 {
     protected SceneTest()
@@ -21,6 +21,10 @@ public abstract class SceneTest : IDisposable
         Host.Log.Clear();
         Host.Errors.Clear();
         Host.QuitRequested = false;
+        // The modes and movement values as the title screen leaves them; statics outlive scenes.
+        (HomeRunManager.CurrentlyInHomeRun, Skate.currentlyInSkate, Multiplayer.inMultiplayer) = (false, false, false);
+        (MenuNavigation.customMode, BossLauncher.BossCheckpointReached, LevelComplete.fixBackground) = (false, false, false);
+        (Movement.speed, Movement.jumpForce, Progress.EnBedaineActivated) = (7, 23, false);
     }
 
     WebServer server;
