@@ -14,6 +14,7 @@ public static partial class Scenes
         Host.Register("Leaderboard", Leaderboard);
         Host.Register("HomeRunLevelSelect", HomeRunLevelSelect);
         Host.Register("Skate", Skate);
+        Host.Register("Options", Options);
         foreach (string stage in new[] { "HomeRun", "HomeRun2", "HomeRun3" }) Host.Register(stage, HomeRun);
         for (int i = 1; i <= 4; i++)
         {
@@ -71,5 +72,23 @@ public static partial class Scenes
         (board.stageTitle1, board.stageTitle2, board.stageTitle3, board.stageTitle4) =
             (Art<Sprite>("stage1"), Art<Sprite>("stage2"), Art<Sprite>("stage3"), Art<Sprite>("skate"));
         Add<InputManager>("/InputManager");
+    }
+
+    static void Options()
+    {
+        var menu = Add<MenuOptionsNavigation>("/MenuOptionsNavigation");
+        menu.menu_volume = Add<SpriteRenderer>("/Menu/Volume");
+        menu.menu_save = Add<SpriteRenderer>("/Menu/EraseSave");
+        menu.menu_back = Add<SpriteRenderer>("/Menu/Back");
+        menu.menuSave_confirmBox = Make("/ConfirmBox");
+        menu.menuSave_areYouSure = Add<SpriteRenderer>("/ConfirmBox/AreYouSure");
+        menu.menuSave_yes = Add<SpriteRenderer>("/ConfirmBox/Yes");
+        menu.menuSave_no = Add<SpriteRenderer>("/ConfirmBox/No");
+        menu.menuSave_background = Add<SpriteRenderer>("/ConfirmBox/Background");
+        Add<VolumeControl>("/VolumeControl").volumeSlider = Make("/Menu/Volume/Slider");
+        Add<AudioSource>("/SfxManager/pouet");
+        Add<AudioSource>("/SfxManager/thwompDames");
+        Add<InputManager>("/InputManager");
+        menu.menuSave_confirmBox.SetActive(false);
     }
 }
