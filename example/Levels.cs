@@ -82,6 +82,7 @@ public static partial class Scenes
         Add<AudioSource>("/Music/music_dead").clip = Art<AudioClip>("music_dead");
         Add<AudioSource>("/Music/music_boss").clip = Art<AudioClip>("music_boss");
         RetryMenuAndSounds();
+        CustomModeUI();
         return player;
     }
 
@@ -89,8 +90,7 @@ public static partial class Scenes
     {
         LevelBase(n);
         Hazard("/MapObject/Spike", -10, -0.5f).AddComponent<CustomDamager>();
-        Make("/MapObject/Enemy", typeof(BoxCollider2D)).tag = "Enemy";
-        Find("/MapObject/Enemy").transform.position = new Vector3(-20, 0, 0);
+        Dames("/MapObject/Enemy", -20, 0);
         Soap("/MapObject/LifeSoap", -30, 1);
         if (n == 1) Movers();
         if (n == 2) Jumpers();
@@ -105,51 +105,31 @@ public static partial class Scenes
     /// what lands on it, a spiked wheel and a spiked ball.</summary>
     static void Movers()
     {
-        Make("/MapObject/Walker/Enemy", typeof(BoxCollider2D), typeof(MoveLeftRight)).tag = "Enemy";
-        Find("/MapObject/Walker/Enemy").transform.position = new Vector3(50, 0, 0);
-        GameObject platform = Make("/MapObject/Lift", typeof(BoxCollider2D), typeof(MoveUpDown), typeof(CollisionDetect));
-        (platform.tag, platform.transform.position) = ("Platform", new Vector3(60, 2, 0));
-        (platform.GetComponent<MoveUpDown>().distance, platform.GetComponent<MoveUpDown>().side) = (2, 0);
+        Walker("/MapObject/Walker/Enemy", 50, 0);
+        Lift("/MapObject/Lift", 60, 2, typeof(MoveUpDown)).GetComponent<MoveUpDown>().distance = 2;
         Hazard("/MapObject/SpikeWheel", 70, 1).AddComponent<Rotate360>();
-        Make("/MapObject/SpikeBall", typeof(SpikeBall)).transform.position = new Vector3(80, 3, 0);
-        Hazard("/MapObject/SpikeBall/Hitbox", 80, 3).AddComponent<Destroy>();
+        SpikeBallProp("/MapObject/SpikeBall", 80, 3);
     }
 
     /// <summary>Level 2: a jumping spike and a ninja that throws stars.</summary>
     static void Jumpers()
     {
         Hazard("/MapObject/SpikeJump", 90, 0).AddComponent<SpikeJump>().gameObject.AddComponent<Rigidbody2D>();
-        var ninja = Hazard("/MapObject/Ninja", 100, 0).AddComponent<Ninja>();
-        ninja.eyes = Make("/MapObject/Ninja/Eyes", typeof(SpriteRenderer));
-        ninja.eyes.SetActive(false);
-        Make("/NinjaStar/Star", typeof(AudioSource), typeof(SpriteRenderer));
-        Hazard("/NinjaStar/Hitbox", 0, 0).AddComponent<Destroy>();
-        ninja.prefab = Host.Prefab(Find("/NinjaStar"));
+        NinjaProp("/MapObject/Ninja", 100, 0);
     }
 
     /// <summary>Level 3: a homing shot and a platform that sinks once touched.</summary>
     static void Shooters()
     {
-        Make("/MapObject/Ultramar", typeof(Ultramar), typeof(Rigidbody2D), typeof(SpriteRenderer)).transform.position = new Vector3(110, 8, 0);
-        Hazard("/MapObject/Ultramar/Hitbox", 110, 8).AddComponent<Destroy>();
-        var falling = Make("/MapObject/FallingPlatform", typeof(BoxCollider2D), typeof(FallingPlatform)).GetComponent<FallingPlatform>();
-        (falling.platform = falling.gameObject).tag = "Platform";
-        falling.transform.position = new Vector3(120, 2, 0);
+        UltramarProp("/MapObject/Ultramar", 110, 8);
+        FallingPlatformProp("/MapObject/FallingPlatform", 120, 2);
     }
 
     /// <summary>Level 4: a dropping trap, then the cloud puzzle: two balls to roll under the first
     /// door, a spike wall that rises behind the player, and a ball to drop in the water.</summary>
     static void CloudPuzzle()
     {
-        var thwomp = Make("/MapObject/ThwompDames", typeof(BoxCollider2D), typeof(Rigidbody2D), typeof(ThwompDames)).GetComponent<ThwompDames>();
-        thwomp.GetComponent<BoxCollider2D>().isTrigger = true;
-        thwomp.GetComponent<Rigidbody2D>().isKinematic = true;
-        thwomp.transform.position = new Vector3(130, 6, 0);
-        thwomp.groundCheck = Make("/MapObject/ThwompDames/GroundCheck").transform;
-        thwomp.groundCheck.localPosition = new Vector3(0, -1, 0);
-        (thwomp.checkRadius, thwomp.whatIsGround) = (0.3f, LayerMask.GetMask("Floor"));
-        Hazard("/MapObject/ThwompDames/Body", 130, 6);
-
+        ThwompProp("/MapObject/ThwompDames", 130, 6);
         var triggers = Add<Triggers>("/Triggers");
         triggers.firstBall = Make("/CloudPlatformPuzzle/Ball1", typeof(Rigidbody2D), typeof(BoxCollider2D));
         triggers.secondBall = Make("/CloudPlatformPuzzle/Ball2", typeof(Rigidbody2D), typeof(BoxCollider2D));
@@ -160,22 +140,6 @@ public static partial class Scenes
         Make("/Door1").transform.position = new Vector3(166, 3, 0);
         Make("/Door2").transform.position = new Vector3(230, 3, 0);
         Make("/Grid Movable/RaisingSpike").transform.position = new Vector3(185, 30, 0);
-    }
-
-    static GameObject Hazard(string path, float x, float y)
-    {
-        GameObject hazard = Make(path, typeof(BoxCollider2D));
-        hazard.layer = LayerMask.NameToLayer("Damager");
-        hazard.transform.position = new Vector3(x, y, 0);
-        return hazard;
-    }
-
-    static GameObject Soap(string path, float x, float y)
-    {
-        GameObject soap = Make(path, typeof(BoxCollider2D), typeof(LifeSoap));
-        soap.GetComponent<BoxCollider2D>().isTrigger = true;
-        soap.transform.position = new Vector3(x, y, 0);
-        return soap;
     }
 
     /// <summary>Level 4's arena: the boss (its saw, triple laser and bat wave), the launcher

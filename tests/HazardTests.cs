@@ -50,9 +50,9 @@ public class HazardTests : SceneTest
         Host.Step(21);
         Assert.NotNull(Find("/MapObject/Ninja/Eyes"));
         Host.Step(29);
-        Assert.Null(Find("/MapObject/Ninja/NinjaStar"));
+        Assert.Null(Find("/MapObject/Ninja/NinjaStar(Clone)"));
         Host.Step();
-        GameObject star = Find("/MapObject/Ninja/NinjaStar");
+        GameObject star = Find("/MapObject/Ninja/NinjaStar(Clone)");
         Assert.Equal(1, Sounds("Star"));
         Assert.Equal(100 - 2 * 0.24f, star.transform.position.x, 3);
         Host.Step(99);

@@ -47,6 +47,7 @@ namespace UnityEngine
                     }
                 }
             }
+            copy.name += "(Clone)";
             copy.transform.position = position;
             copy.transform.rotation = rotation;
             Host.Awaken();
