@@ -15,6 +15,9 @@ public static partial class Scenes
         Host.Register("HomeRunLevelSelect", HomeRunLevelSelect);
         Host.Register("Skate", Skate);
         Host.Register("Options", Options);
+        Host.Register("MultiplayerAdventure", MultiplayerLobby);
+        Host.Register("MultiplayerBattle", MultiplayerLobby);
+        Host.Register("ChatDemo", ChatDemo);
         foreach (string stage in new[] { "HomeRun", "HomeRun2", "HomeRun3" }) Host.Register(stage, HomeRun);
         for (int i = 1; i <= 4; i++)
         {

@@ -64,7 +64,7 @@ namespace Photon.Pun
 {
     public class ServerSettings
     {
-        public AppSettings AppSettings = new AppSettings();
+        public AppSettings AppSettings = new AppSettings { FixedRegion = "eu" };
     }
 
     public class MonoBehaviourPunCallbacks : MonoBehaviour
