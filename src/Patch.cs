@@ -20,7 +20,7 @@ public class Patch : MonoBehaviour
     public GameObject VersionUpdate_textBox;
     public GameObject VersionUpdate_text;
 
-    private void start()
+    private void Start()
     {
         checkDone = false;
         readyToUpdate = false;

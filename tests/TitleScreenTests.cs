@@ -41,6 +41,23 @@ public class TitleScreenTests : SceneTest
         Host.Tap("escape");
         Assert.True(Host.QuitRequested);
     }
+
+    [Fact]
+    public void EachEntryLoadsItsMode()
+    {
+        string[] scenes = { "LevelSelect", "HomeRunLevelSelect", "Skate", "Leaderboard", "LevelSelect", "Options" };
+        for (int entry = 1; entry <= 6; entry++)
+        {
+            MenuNavigation.menuPosition = 1;
+            Host.Load("TitleScreen");
+            Host.Step(181);
+            Host.Tap("return");
+            for (int i = 1; i < entry; i++) Host.Tap("down");
+            Host.Tap("return");
+            Assert.Equal(scenes[entry - 1], Host.SceneName);
+            Assert.Equal(entry == 5, MenuNavigation.customMode);
+        }
+    }
 }
 
 public class VersionCheckTests : SceneTest
