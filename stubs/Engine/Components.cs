@@ -102,17 +102,11 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop;
-        public bool isPlaying { get; private set; }
 
-        public void Play()
-        {
-            isPlaying = true;
-            Host.Report("sound " + name);
-        }
-
+        public void Play() => Host.Report("sound " + name);
         public void Play(ulong delay) => Play();
         public void PlayDelayed(float delay) => Play();
-        public void Stop() => isPlaying = false;
+        public void Stop() { }
     }
 
     public static class AudioListener

@@ -76,14 +76,12 @@ namespace Photon.Pun
     {
         public static ServerSettings PhotonServerSettings = new ServerSettings();
         public static bool AutomaticallySyncScene;
-        public static bool IsConnected { get; private set; }
         public static string RoomName { get; private set; }
         public static RoomOptions RoomOptions { get; private set; }
         public static string CloudRegion => PhotonServerSettings.AppSettings.FixedRegion;
 
         public static bool ConnectUsingSettings()
         {
-            IsConnected = true;
             Host.Run(Connected());
             return true;
         }

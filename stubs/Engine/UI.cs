@@ -17,10 +17,7 @@ namespace UnityEngine.UI
         public string text = "";
     }
 
-    public class Dropdown : Behaviour
-    {
-        public int value;
-    }
+    public class Dropdown : Behaviour { }
 }
 
 namespace TMPro
