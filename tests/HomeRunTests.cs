@@ -1,5 +1,3 @@
-using System;
-using System.Net.Http;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -8,8 +6,7 @@ public class HomeRunTests : SceneTest
 {
     static GameObject Player => Find("/Player/Character");
 
-    static string Board(int n) => new HttpClient().GetStringAsync(Environment.GetEnvironmentVariable("GAME_SERVER_BASE") +
-        "/game_HomeRun_Leaderboard.php?obtain=1&homerun=" + n).Result;
+    static string Board(int n) => Fetch("game_HomeRun_Leaderboard.php?obtain=1&homerun=" + n);
 
     /// <summary>Runs a stage: 20 steps right, 10 steps against the dummy, then the time runs out.</summary>
     static void RunUntilTheTimeIsOut(string stage)

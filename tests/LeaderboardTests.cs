@@ -1,5 +1,3 @@
-using System;
-using System.Net.Http;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -14,12 +12,9 @@ public class LeaderboardTests : SceneTest
     public void BoardsShowTheServersBestAndCycleWithWrap()
     {
         Serve(1);
-        using (var client = new HttpClient { BaseAddress = new Uri(Environment.GetEnvironmentVariable("GAME_SERVER_BASE")) })
-        {
-            foreach (string post in new[] { "game_HomeRun_Leaderboard.php?homerun=1&post=1&username=ann&score=120.5",
-                         "game_HomeRun_Leaderboard.php?homerun=1&post=1&username=bob&score=300", "skate_leaderboard.php?post=1&username=cy&score=42" })
-                client.GetStringAsync(post).Wait();
-        }
+        foreach (string post in new[] { "game_HomeRun_Leaderboard.php?homerun=1&post=1&username=ann&score=120.5",
+                     "game_HomeRun_Leaderboard.php?homerun=1&post=1&username=bob&score=300", "skate_leaderboard.php?post=1&username=cy&score=42" })
+            Fetch(post);
         Leaderboard.whichLeaderboard = 1;
         Host.Load("Leaderboard");
         Host.Step(2);

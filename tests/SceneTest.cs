@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Net;
+using System.Net.Http;
 using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
@@ -30,7 +31,7 @@ public abstract class SceneTest : IDisposable
     WebServer server;
 
     /// <summary>Starts the web server stand-in on a free loopback port and points the game at it.</summary>
-    protected WebServer Serve(int latestPatchId)
+    protected void Serve(int latestPatchId)
     {
         var probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
@@ -38,7 +39,14 @@ public abstract class SceneTest : IDisposable
         probe.Stop();
         server = new WebServer(port, latestPatchId);
         Environment.SetEnvironmentVariable("GAME_SERVER_BASE", "http://127.0.0.1:" + port);
-        return server;
+    }
+
+    /// <summary>Asks the web server stand-in directly, as another player's game would.</summary>
+    protected static string Fetch(string path)
+    {
+        using var client = new HttpClient();
+        using var response = client.Send(new HttpRequestMessage(HttpMethod.Get, Environment.GetEnvironmentVariable("GAME_SERVER_BASE") + "/" + path));
+        return new StreamReader(response.Content.ReadAsStream()).ReadToEnd();
     }
 
     public void Dispose()

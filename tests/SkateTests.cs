@@ -1,5 +1,3 @@
-using System;
-using System.Net.Http;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -8,8 +6,7 @@ public class SkateTests : SceneTest
 {
     static GameObject Rider => Find("/PlayerSkate/Character");
 
-    static string Board() => new HttpClient().GetStringAsync(Environment.GetEnvironmentVariable("GAME_SERVER_BASE") +
-        "/game_Skate_Leaderboard.php?obtain=1").Result;
+    static string Board() => Fetch("game_Skate_Leaderboard.php?obtain=1");
 
     static void StartRun()
     {
