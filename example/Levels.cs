@@ -45,11 +45,17 @@ public static partial class Scenes
         damage.headCheck = Find(root + "/Character/HeadCheck").transform;
         damage.checkRadius = 0.2f;
         damage.whatIsDamage = movement.whatIsDamage;
+        BackgroundAndFloor();
+        return movement;
+    }
+
+    /// <summary>The parallax background, and a floor whose top is at y -0.5.</summary>
+    static void BackgroundAndFloor()
+    {
         Make("/Background");
         Make("/Floor", typeof(BoxCollider2D)).layer = LayerMask.NameToLayer("Floor");
         Find("/Floor").GetComponent<BoxCollider2D>().size = new Vector2(1000, 1);
         Find("/Floor").transform.position = new Vector3(0, -1, 0);
-        return movement;
     }
 
     /// <summary>The death menu (retry or title) and the sounds the scripts play.</summary>

@@ -36,10 +36,7 @@ public static partial class Scenes
         game.GameCanvas = Make("/GameCanvas");
         game.SceneCamera = Make("/SceneCamera", typeof(Camera));
         Make("/Main Camera", typeof(Camera)).tag = "MainCamera";
-        Make("/Background");
-        Make("/Floor", typeof(BoxCollider2D)).layer = LayerMask.NameToLayer("Floor");
-        Find("/Floor").GetComponent<BoxCollider2D>().size = new Vector2(1000, 1);
-        Find("/Floor").transform.position = new Vector3(0, -1, 0);
+        BackgroundAndFloor();
         foreach (string sound in new[] { "jump_0", "jump_1", "jump_2", "ouch", "pouet" }) Add<AudioSource>("/SfxManager/" + sound);
         Add<SoundEffect>("/SfxManager");
         Add<InputManager>("/InputManager");
