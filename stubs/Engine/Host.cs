@@ -14,7 +14,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> roots = new List<GameObject>();
         internal static readonly List<Component> components = new List<Component>();
         internal static readonly List<Coroutine> routines = new List<Coroutine>();
-        internal static readonly List<Object> destroyQueue = new List<Object>();
+        internal static readonly List<GameObject> destroyQueue = new List<GameObject>();
         internal static readonly List<GameObject> prefabs = new List<GameObject>();
         static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
         static string sceneToLoad;
@@ -26,7 +26,7 @@ namespace UnityEngine
         public static event Action<string> Output;
         public static bool QuitRequested;
         public static string SceneName { get; private set; }
-        public static int Frame { get; private set; }
+        static int frame;
         internal static double time;
 
         internal static void Report(string line)
@@ -81,8 +81,8 @@ namespace UnityEngine
 
         static void Step()
         {
-            Frame++;
-            time = Frame * (double)Time.deltaTime;
+            frame++;
+            time = frame * (double)Time.deltaTime;
             Awaken();
             foreach (MonoBehaviour b in Running())
             {
@@ -101,11 +101,7 @@ namespace UnityEngine
             foreach (MonoBehaviour b in Running()) if (b.started) Send(b, "Update");
             Resume(false);
 
-            foreach (Object o in destroyQueue.ToList())
-            {
-                if (o is GameObject go) Remove(go);
-                else { o.destroyed = true; components.Remove((Component)o); ((Component)o).gameObject.components.Remove((Component)o); }
-            }
+            foreach (GameObject go in destroyQueue.ToList()) Remove(go);
             destroyQueue.Clear();
             Input.EndFrame();
             if (sceneToLoad != null)
@@ -171,7 +167,7 @@ namespace UnityEngine
             if (!more) { routines.Remove(co); return; }
             co.wait = co.routine.Current is WaitForSeconds w ? time + w.seconds - 1e-6 : co.routine.Current;
             co.phase = phase;
-            co.frame = Frame;
+            co.frame = frame;
         }
 
         static void Resume(bool fixedPhase)
@@ -181,7 +177,7 @@ namespace UnityEngine
             {
                 if (co.phase >= phase || !routines.Contains(co)) continue;
                 if (!(co.owner is null) && !co.owner) { routines.Remove(co); continue; }
-                if ((co.wait is WaitForFixedUpdate) != fixedPhase || !fixedPhase && co.frame == Frame) continue;
+                if ((co.wait is WaitForFixedUpdate) != fixedPhase || !fixedPhase && co.frame == frame) continue;
                 if (co.wait is double until && time < until) continue;
                 (co.wait as AsyncOperation)?.Wait();
                 Advance(co);

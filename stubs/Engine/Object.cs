@@ -20,9 +20,10 @@ namespace UnityEngine
         public override bool Equals(object other) => ReferenceEquals(this, other);
         public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
 
+        /// <summary>Removes a game object at the end of the frame; the scripts destroy no other kind.</summary>
         public static void Destroy(Object o)
         {
-            if (o) Host.destroyQueue.Add(o);
+            if (o) Host.destroyQueue.Add((GameObject)o);
         }
 
         public static T FindObjectOfType<T>() where T : Object =>
