@@ -37,11 +37,15 @@ public sealed class WebServer : IDisposable
             HttpListenerContext context;
             try { context = await listener.GetContextAsync(); }
             catch (Exception) { return; }
-            string body = Answer(context.Request.Url.AbsolutePath, context.Request.QueryString);
-            context.Response.StatusCode = body == null ? 404 : 200;
-            byte[] bytes = Encoding.UTF8.GetBytes(body ?? "");
-            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-            context.Response.Close();
+            try
+            {
+                string body = Answer(context.Request.Url.AbsolutePath, context.Request.QueryString);
+                context.Response.StatusCode = body == null ? 404 : 200;
+                byte[] bytes = Encoding.UTF8.GetBytes(body ?? "");
+                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                context.Response.Close();
+            }
+            catch (Exception) { context.Response.Abort(); }
         }
     }
 
