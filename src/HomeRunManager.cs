@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -234,15 +235,19 @@ public class HomeRunManager : MonoBehaviour
 		string sceneUrl = "";
 
 		if (SceneManager.GetActiveScene().name == "HomeRun"){
-			sceneUrl = "https://leaderboard.example/game_HomeRun_Leaderboard.php?homerun=1&post=1&username=" + UnityWebRequest.EscapeURL(nickname.text) + "&score=" + finalScore;
+			sceneUrl = "https://leaderboard.example/game_HomeRun_Leaderboard.php?homerun=1&post=1&username=" + UnityWebRequest.EscapeURL(nickname.text) + "&score=" + finalScore.ToString(CultureInfo.InvariantCulture);
 		}else if (SceneManager.GetActiveScene().name == "HomeRun2"){
-			sceneUrl = "https://leaderboard.example/game_HomeRun_Leaderboard.php?homerun=2&post=1&username=" + UnityWebRequest.EscapeURL(nickname.text) + "&score=" + finalScore;
+			sceneUrl = "https://leaderboard.example/game_HomeRun_Leaderboard.php?homerun=2&post=1&username=" + UnityWebRequest.EscapeURL(nickname.text) + "&score=" + finalScore.ToString(CultureInfo.InvariantCulture);
 		}else if (SceneManager.GetActiveScene().name == "HomeRun3"){
-			sceneUrl = "https://leaderboard.example/game_HomeRun_Leaderboard.php?homerun=3&post=1&username=" + UnityWebRequest.EscapeURL(nickname.text) + "&score=" + finalScore;
+			sceneUrl = "https://leaderboard.example/game_HomeRun_Leaderboard.php?homerun=3&post=1&username=" + UnityWebRequest.EscapeURL(nickname.text) + "&score=" + finalScore.ToString(CultureInfo.InvariantCulture);
 		}
 
 	using (UnityWebRequest www = UnityWebRequest.Get(sceneUrl)){
 	yield return www.SendWebRequest();
+	if (www.result != UnityWebRequest.Result.Success){
+		textButton.text = "Error :(";
+		yield break;
+	}
 
 	errorText.text = "";
 	textButton.text = "Success :)";

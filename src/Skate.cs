@@ -261,9 +261,12 @@ public class Skate : MonoBehaviour
             using (UnityWebRequest www = UnityWebRequest.Get(post_url))
             {
 
-                // The request result is not inspected; the success text is shown whatever the
-                // response.
                 yield return www.SendWebRequest();
+                if (www.result != UnityWebRequest.Result.Success)
+                {
+                    textButton.text = "Error :(";
+                    yield break;
+                }
                 errorText.text = "";
                 textButton.text = "Success :)";
 

@@ -1,3 +1,5 @@
+using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -45,6 +47,7 @@ public class HomeRunTests : SceneTest
     [Fact]
     public void TheFlagLaunchesByTheDamageTheDistanceIsTheScoreAndTheNicknamePostsIt()
     {
+        CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
         Serve(1);
         RunUntilTheTimeIsOut("HomeRun2");
         Assert.Null(Find("/UI/LeaderboardForm"));
@@ -65,14 +68,14 @@ public class HomeRunTests : SceneTest
         Player.SendMessage("Submit");
         Host.Step();
         Assert.Equal("Success :)", Get<Text>("/UI/LeaderboardForm/Button/Text").text);
-        Assert.StartsWith("1|ann|" + ScoreCalculator.score.ToString().Substring(0, 3), Board(2));
+        Assert.Equal("1|ann|" + ScoreCalculator.score.ToString(CultureInfo.InvariantCulture) + "\\", Board(2));
         Host.Step(100);
         Assert.Equal("Leaderboard", Host.SceneName);
         Assert.Equal(2, Leaderboard.whichLeaderboard);
     }
 
     [Fact]
-    public void AnEmptyNicknameSendsNothing()
+    public void AnEmptyNicknameSendsNothingAndAFailedPostStaysOnTheForm()
     {
         Serve(1);
         RunUntilTheTimeIsOut("HomeRun");
@@ -82,6 +85,13 @@ public class HomeRunTests : SceneTest
         Host.Step(200);
         Assert.Equal("Send", Get<Text>("/UI/LeaderboardForm/Button/Text").text);
         Assert.Equal("", Board(1));
+        Assert.Equal("HomeRun", Host.SceneName);
+
+        Environment.SetEnvironmentVariable("GAME_SERVER_BASE", "http://127.0.0.1:9");
+        Get<Text>("/UI/LeaderboardForm/InputField/Text").text = "ann";
+        Player.SendMessage("Submit");
+        Host.Step(200);
+        Assert.Equal("Error :(", Get<Text>("/UI/LeaderboardForm/Button/Text").text);
         Assert.Equal("HomeRun", Host.SceneName);
     }
 
