@@ -143,8 +143,10 @@ public class Leaderboard : MonoBehaviour
             sceneUrl = "https://leaderboard.example/game_HomeRun_Leaderboard.php?obtain=1&homerun=" + whichLeaderboard;
         }
 
-		UnityWebRequest www = UnityWebRequest.Get(sceneUrl);
+		using UnityWebRequest www = UnityWebRequest.Get(sceneUrl);
 		yield return www.SendWebRequest();
+		// A later switch has asked for another board; that request fills it.
+		if (whichLeaderboard != Leaderboard.whichLeaderboard) yield break;
 
 		board_name.text = "";
 		board_score.text = "";
