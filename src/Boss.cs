@@ -365,7 +365,7 @@ public class Boss : MonoBehaviour
         {
             child.transform.rotation = new Quaternion(0f, 0f, 0f, 0f);
             GameObject TripleLaser = transform.Find("TripleLaser").gameObject;
-            TripleLaser.SetActive(true); ;
+            TripleLaser.SetActive(true);
             float step = 26.0f * Time.deltaTime;
 
             attack_spin_on = true;

@@ -208,11 +208,11 @@ public class HomeRunManager : MonoBehaviour
     {
     	for (int i = 1; i <= 665; i++)
     	{
-    		GameObject sign = (GameObject)Instantiate(distanceSign, new Vector3((i * 20), 0, 0), Quaternion.identity);
+    		GameObject sign = Instantiate(distanceSign, new Vector3((i * 20), 0, 0), Quaternion.identity);
     		sign.transform.SetParent(GameObject.Find("/Signs").transform);
 
             sign.transform.localPosition = new Vector3((i * 20), 0, -1);
-    		sign.GetComponentInChildren<TextMeshPro>().text = ((i * 20) + 0000).ToString();
+    		sign.GetComponentInChildren<TextMeshPro>().text = (i * 20).ToString();
     	}
     }
 

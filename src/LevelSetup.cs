@@ -71,7 +71,7 @@ public class LevelSetup : MonoBehaviour {
                 // HP is zeroed first so this check and the LevelComplete trigger refuse to act
                 // again.
                 Health.HP = 0;
-                { Health.KillPlayer(); }
+                Health.KillPlayer();
             }
         }
     }

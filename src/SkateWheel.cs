@@ -41,7 +41,7 @@ public class SkateWheel : MonoBehaviour
 
         while (Skate.Deady == false)
         {
-            transform.gameObject.transform.Rotate(0, 0, -20);
+            transform.Rotate(0, 0, -20);
             yield return new WaitForFixedUpdate();
         }
     }
