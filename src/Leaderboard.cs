@@ -128,8 +128,6 @@ public class Leaderboard : MonoBehaviour
 
 		leaderboard_ui = GameObject.Find("/Leaderboard");
 
-		WWWForm form = new WWWForm();
-
 		string sceneUrl = "";
         string distanceUnit = "m";
 
@@ -152,16 +150,16 @@ public class Leaderboard : MonoBehaviour
 		board_score.text = "";
 
 		string[] processedTxt = www.downloadHandler.text.Split('\\');
-		int score = 0;
+		int rank = 0;
 
 		for (int i = 0; i < processedTxt.Length; i++){
 			string act = processedTxt[i];
 
 			if(processedTxt[i] != ""){
-				score++;
+				rank++;
 				string[] actWord = act.Split('|');
-				board_name.text += actWord[1] + ((score != 10) ? "\n" : "");
-				board_score.text += actWord[2] + distanceUnit + ((score != 10) ? "\n" : "");
+				board_name.text += actWord[1] + ((rank != 10) ? "\n" : "");
+				board_score.text += actWord[2] + distanceUnit + ((rank != 10) ? "\n" : "");
 			}
 		}
 	}

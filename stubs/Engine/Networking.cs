@@ -4,11 +4,6 @@ using System;
 using System.Net.Http;
 using System.Threading.Tasks;
 
-namespace UnityEngine
-{
-    public class WWWForm { }
-}
-
 namespace UnityEngine.Networking
 {
     public class UnityWebRequest : IDisposable
