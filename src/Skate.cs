@@ -253,9 +253,7 @@ public class Skate : MonoBehaviour
             textButton.text = "Sending...";
 
 
-            string post_url = "";
-
-            post_url = "https://scores.example/skate_leaderboard.php?post=1&username=" + UnityWebRequest.EscapeURL(nickname.text) + "&score=" + finalScore.ToString();
+            string post_url = "https://scores.example/skate_leaderboard.php?post=1&username=" + UnityWebRequest.EscapeURL(nickname.text) + "&score=" + finalScore.ToString();
 
 
             using (UnityWebRequest www = UnityWebRequest.Get(post_url))
